@@ -1,5 +1,6 @@
 // Stand-in for OtherLoader: finds and records the bundles a plugin registers; nothing loads them,
 // as the game is not here.
+using System;
 using System.Collections.Generic;
 using System.IO;
 
@@ -11,13 +12,9 @@ namespace OtherLoader
 
         public static void RegisterDirectLoad(string folderPath, string guid, string dependancies, string loadFirst, string loadAny, string loadLast)
         {
-            foreach (string name in (loadFirst + "," + loadAny + "," + loadLast).Split(','))
+            foreach (string name in (loadFirst + "," + loadAny + "," + loadLast).Split(',', StringSplitOptions.TrimEntries | StringSplitOptions.RemoveEmptyEntries))
             {
-                if (name.Trim() == "")
-                {
-                    continue;
-                }
-                string path = Path.Combine(folderPath, name.Trim());
+                string path = Path.Combine(folderPath, name);
                 if (!File.Exists(path))
                 {
                     throw new FileNotFoundException("Asset bundle not found", path);
