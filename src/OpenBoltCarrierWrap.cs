@@ -141,6 +141,7 @@ public class OpenBoltCarrierWrap : FVRInteractiveObject
             {
                 // Snaps fully rear and drops the carrier grab.
                 this.transform.localPosition = this.Point_Wrap_Rear.localPosition;
+                this.m_wrapZ_current = this.m_wrapZ_rear;
                 this.m_hasGrabbedBoltCarrier = false;
                 this.Weapon.PlayAudioEvent(FirearmAudioEventType.BoltSlideForward, 1f);
             }
@@ -187,6 +188,7 @@ public class OpenBoltCarrierWrap : FVRInteractiveObject
                             this.gameObject.transform.localPosition.x,
                             this.gameObject.transform.localPosition.y,
                             this.Point_Wrap_RearBumpPoint.localPosition.z);
+                        this.m_wrapZ_current = this.m_wrapZ_rearBump;
                     }
                 }
 

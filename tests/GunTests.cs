@@ -103,6 +103,9 @@ public class OpenBoltCarrierWrapTests
         m_gun.Receiver.Bolt.CurPos = OpenBoltReceiverBolt.BoltPos.Locked;
         m_gun.MoveHand(0.15f, 1);
         Assert.Equal(0.05f, WrapZ, 4);
+        m_gun.MoveHand(0.3f, 8);
+        Assert.Equal(OpenBoltCarrierWrap.WrapPos.Middle, m_gun.Wrap.CurPos);
+        Assert.Empty(m_gun.Receiver.AudioPlayed);
     }
 
     [Fact]
