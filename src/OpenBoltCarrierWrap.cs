@@ -98,8 +98,8 @@ public class OpenBoltCarrierWrap : FVRInteractiveObject
         if (this.IsHeld)
         {
             // Hand position projected onto the forward-rear line, corrected by the grab offset.
-            Vector3 vector = base.GetClosestValidPoint(Point_Wrap_Forward.position, Point_Wrap_Rear.position, this.m_hand.Input.Pos + -base.transform.forward * this.m_handZOffset);
-            this.m_wrapZ_heldTarget = Weapon.transform.InverseTransformPoint(vector).z;
+            Vector3 closestPoint = base.GetClosestValidPoint(Point_Wrap_Forward.position, Point_Wrap_Rear.position, this.m_hand.Input.Pos + -base.transform.forward * this.m_handZOffset);
+            this.m_wrapZ_heldTarget = Weapon.transform.InverseTransformPoint(closestPoint).z;
             this.m_isBoltLocked = (this.Weapon.Bolt.CurPos == OpenBoltReceiverBolt.BoltPos.Rear);
             if (this.m_isBoltLocked)
             {
@@ -107,10 +107,10 @@ public class OpenBoltCarrierWrap : FVRInteractiveObject
                 this.m_wrapZ_heldTarget = Mathf.Max(this.m_wrapZ_heldTarget, this.m_wrapZ_rear);
             }
             // Moves at most 5 units per second, e.g. 0.0555 per frame at 90 fps.
-            float num = Mathf.MoveTowards(this.m_wrapZ_current, this.m_wrapZ_heldTarget, Time.deltaTime * 5f);
-            if (Mathf.Abs(num - this.m_wrapZ_current) > Mathf.Epsilon)
+            float nextWrapZ = Mathf.MoveTowards(this.m_wrapZ_current, this.m_wrapZ_heldTarget, Time.deltaTime * 5f);
+            if (Mathf.Abs(nextWrapZ - this.m_wrapZ_current) > Mathf.Epsilon)
             {
-                this.m_wrapZ_current = num;
+                this.m_wrapZ_current = nextWrapZ;
                 this.transform.localPosition = new Vector3(this.transform.localPosition.x, this.transform.localPosition.y, this.m_wrapZ_current);
             }
 
