@@ -42,7 +42,7 @@ public class OpenBoltCarrierWrap : FVRInteractiveObject
 
     private bool m_hasGrabbedBoltCarrier;
 
-    private bool m_isBoltLocked;
+    private bool m_isBoltRear;
 
     public override void Awake()
     {
@@ -68,7 +68,7 @@ public class OpenBoltCarrierWrap : FVRInteractiveObject
         this.m_handZOffset = base.transform.InverseTransformPoint(hand.Input.Pos).z;
     }
 
-    private bool m_IsWrapForward = false;
+    private bool m_isBoltCoupled = false;
 
 
 
@@ -84,7 +84,7 @@ public class OpenBoltCarrierWrap : FVRInteractiveObject
         if (!this.IsHeld)
         {
             // After release while still coupled, the wrap follows the bolt instead of the hand.
-            if (m_IsWrapForward)
+            if (m_isBoltCoupled)
             {
                 this.gameObject.transform.localPosition = new Vector3(
                     this.gameObject.transform.localPosition.x,
@@ -100,8 +100,8 @@ public class OpenBoltCarrierWrap : FVRInteractiveObject
             // Hand position projected onto the forward-rear line, corrected by the grab offset.
             Vector3 closestPoint = base.GetClosestValidPoint(Point_Wrap_Forward.position, Point_Wrap_Rear.position, this.m_hand.Input.Pos + -base.transform.forward * this.m_handZOffset);
             this.m_wrapZ_heldTarget = Weapon.transform.InverseTransformPoint(closestPoint).z;
-            this.m_isBoltLocked = (this.Weapon.Bolt.CurPos == OpenBoltReceiverBolt.BoltPos.Rear);
-            if (this.m_isBoltLocked)
+            this.m_isBoltRear = (this.Weapon.Bolt.CurPos == OpenBoltReceiverBolt.BoltPos.Rear);
+            if (this.m_isBoltRear)
             {
                 // While the bolt sits at Rear, the wrap cannot go below the rear point.
                 this.m_wrapZ_heldTarget = Mathf.Max(this.m_wrapZ_heldTarget, this.m_wrapZ_rear);
@@ -151,11 +151,11 @@ public class OpenBoltCarrierWrap : FVRInteractiveObject
             {
                 // Stays set until the bolt reaches the lock point; leaving Forward does not clear
                 // it.
-                m_IsWrapForward = true;
+                m_isBoltCoupled = true;
 
             }
             // Cause wrap and bolt to move together and stop at WrapPoint
-            if (m_IsWrapForward)
+            if (m_isBoltCoupled)
             {
                 Weapon.Bolt.gameObject.transform.localPosition = new Vector3(
                     Weapon.Bolt.transform.localPosition.x,
@@ -169,15 +169,15 @@ public class OpenBoltCarrierWrap : FVRInteractiveObject
             if (Weapon.Bolt.gameObject.transform.localPosition.z <= Weapon.Bolt.Point_Bolt_LockPoint.localPosition.z)
             {
                 // Only locks when coupled, so the sear engages once per pull.
-                if (m_IsWrapForward == true)
+                if (m_isBoltCoupled == true)
                 {
                     Weapon.EngageSeer();
-                    m_IsWrapForward = false;
+                    m_isBoltCoupled = false;
                     Weapon.Bolt.CurPos = OpenBoltReceiverBolt.BoltPos.Locked;
                 }
             }
             // Limit wrap not pass rear wrap point
-            if (m_IsWrapForward == false)
+            if (m_isBoltCoupled == false)
                 if (Weapon.Bolt.CurPos == OpenBoltReceiverBolt.BoltPos.Locked || Weapon.Bolt.CurPos == OpenBoltReceiverBolt.BoltPos.Rear || Weapon.Bolt.CurPos == OpenBoltReceiverBolt.BoltPos.LockedToRear)
                 {
                     // With the bolt back or locked and uncoupled, the wrap is kept at or behind
