@@ -94,7 +94,7 @@ public class OpenBoltCarrierWrap : FVRInteractiveObject
 
             }
         }
-        // Check for sliding van that's being held
+        // Check for sliding wrap that's being held
         if (this.IsHeld)
         {
             // Hand position projected onto the forward-rear line, corrected by the grab offset.
